@@ -1,0 +1,94 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace Obsalin
+{
+    /// <summary>
+    /// Runs async delegates on dedicated threads. A thread starts while runningThread.Count is at
+    /// most MaxThread; otherwise the delegate is queued.
+    /// </summary>
+    public class ObsalinThreads
+    {
+        int MaxThread = 10;
+        public ObsalinThreads(int maxThread = 10)
+        {
+            this.MaxThread = maxThread;
+        }
+
+        /// <summary>
+        /// _lock is static, so all instances share one lock, even though each instance has its own
+        /// lists.
+        /// </summary>
+        public static object _lock = new object();
+        private List<Thread> runningThread = new();
+        private List<Func<Task>> queueThread = new();
+
+        public string Add(Func<Task> function)
+        {
+            // The GUID makes each name unique, and Stop looks threads up by that name.
+            Guid guid = Guid.NewGuid();
+            string name = $"thread-{guid.ToString()}";
+            Thread thread;
+            lock (_lock)
+            {
+                if (runningThread.Count <= MaxThread)
+                {
+                    // When the delegate finishes, the thread passes the first queued delegate to
+                    // Add and then removes itself through Stop.
+                    thread = new Thread(async () =>
+                    {
+                        await function.Invoke();
+                        var nextThread = queueThread.FirstOrDefault();
+                        if (queueThread.Count > 0 && nextThread != null)
+                        {
+                            Add(nextThread);
+                            queueThread.Remove(nextThread);
+                        }
+                        Stop(name);
+                    });
+                    thread.Name = name;
+                    runningThread.Add(thread);
+                    var newThread = runningThread.First(o => o.Name == thread.Name);
+                    if (newThread != null)
+                    {
+                        newThread.Start();
+                    }
+                }
+                else
+                {
+                    queueThread.Add(function);
+                }
+            }
+            // The returned name is returned whether the delegate started or was queued. A queued
+            // delegate later runs under a new name produced by its own Add call.
+            return name;
+        }
+
+        /// <summary>
+        /// Removes the named thread and aborts it. An unknown name does nothing.
+        /// </summary>
+        public void Stop(string name)
+        {
+            lock (_lock)
+            {
+                var thread = runningThread.FirstOrDefault(o => o.Name == name);
+                if (thread != null)
+                {
+                    runningThread.Remove(thread);
+                    thread.Abort();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Aborts every thread in runningThread, but leaves both lists as they are.
+        /// </summary>
+        public void Stop()
+        {
+            runningThread.ForEach(o => o.Abort());
+        }
+    }
+}
