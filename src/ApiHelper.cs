@@ -6,6 +6,7 @@ using System.Security.Cryptography;
 using System.Threading.Tasks;
 using System.Net;
 using Newtonsoft.Json;
+using Obsalin.Sdk.Extensions;
 
 namespace Obsalin
 {

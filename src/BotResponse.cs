@@ -1,4 +1,6 @@
-using Z.ExtensionMethods;
+using Newtonsoft.Json.Linq;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace Obsalin
 {
@@ -78,6 +80,74 @@ namespace Obsalin
         {
             this.label = label;
             this.value = value;
+        }
+    }
+
+    /// <summary>
+    /// One reply of a chatbot: its type, the text that goes with it, and the payload in one of the
+    /// shapes above. Each Set method fills it from one Botpress reply item (or from AIML's
+    /// { text, markdown }) and returns it.
+    /// </summary>
+    public class BotResponse
+    {
+        public string type { get; set; }
+        public string text { get; set; }
+        public object payload { get; set; }
+
+        private static JObject Item(object item) => item as JObject ?? JObject.FromObject(item);
+
+        private BotResponse Set(string type, string text, object payload)
+        {
+            this.type = type;
+            this.text = text;
+            this.payload = payload;
+            return this;
+        }
+
+        public BotResponse SetTyping() => Set("typing", "", new BotResponseWrapped("typing", "", true));
+
+        public BotResponse SetText(object item)
+        {
+            var o = Item(item);
+            var text = (string)o["text"];
+            return Set("text", text, new BotResponseWrapped("text", text, (bool?)o["typing"] ?? false, (bool?)o["markdown"] ?? false));
+        }
+
+        public BotResponse SetImage(object item)
+        {
+            var o = Item(item);
+            return Set("image", (string)o["title"], new BotResponseCarousels((string)o["title"], "", (string)o["image"]));
+        }
+
+        public BotResponse SetFile(object item)
+        {
+            var o = Item(item);
+            return Set("file", (string)o["title"], new BotResponseCarousels((string)o["title"], "", (string)o["file"]));
+        }
+
+        public BotResponse SetCarousel(object item) =>
+            Set("carousel", "", Item(item)["items"].Select(c => new BotResponseCarousels(
+                (string)c["title"], (string)c["subtitle"], (string)c["image"], c["actions"]?.ToObject<object>())).ToList());
+
+        public BotResponse SetDropdown(object item)
+        {
+            var o = Item(item);
+            return Set("dropdown", (string)o["message"],
+                o["options"].Select(c => new BotResponseDropdowns((string)c["label"], (string)c["value"])).ToList());
+        }
+
+        public BotResponse SetSingeChoice(object item)
+        {
+            var o = Item(item);
+            return Set("single-choice", (string)o["text"],
+                o["choices"].Select(c => new BotResponseSingleChoices((string)c["title"], (string)c["value"])).ToList());
+        }
+
+        public BotResponse SetQuickReplies(object item)
+        {
+            var o = Item(item);
+            return Set("quick_replies", (string)o["wrapped"]?["text"],
+                o["quick_replies"].Select(c => new BotResponseQuickReplyItem((string)c["title"], (string)c["payload"])).ToList());
         }
     }
 }

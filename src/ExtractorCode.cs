@@ -1,4 +1,3 @@
-using Serenity.ComponentModel;
 using System;
 
 namespace Obsalin

@@ -125,7 +125,7 @@ namespace Obsalin
                 this.Account.BotEndpoint = TxtBotEndpoint.Text;
                 this.Account.BotChannel = TxtBotChannel.Text;
                 this.Account.BotUsername = TxtBotUsername.Text;
-                this.Account.BotPassword = TxtBotPassword.Text;
+                this.Account.BotPassword = TxtBotPassword.Text.EncryptRSA("YOUR_DECRYPTION_KEY");
                 this.Account.BotOptions = TxtBotOptions.Text;
                 this.Account.BotActive = ChkBotActive.Checked;
 

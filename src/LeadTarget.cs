@@ -1,5 +1,3 @@
-using Serenity.Abstractions;
-using Serenity.ComponentModel;
 using GZ.IdGenerator;
 
 namespace Obsalin

@@ -1,5 +1,3 @@
-using Serenity.Abstractions;
-using Serenity.ComponentModel;
 
 namespace Obsalin
 {

@@ -33,7 +33,7 @@ namespace Obsalin
             // AgentId is the text between the first and second "[>>||<<]" markers, and it must
             // parse as an int or this throws. Example: "hi[>>||<<]42" gives 42, and a message
             // without the marker gives 0.
-            this.AgentId = msgFirstTime.Contains("[>>||<<]") ? int.Parse(msgFirstTime.Split("[>>||<<]")[1]) : 0;
+            this.AgentId = msgFirstTime.Contains("[>>||<<]") ? int.Parse(msgFirstTime.Split(new[] { "[>>||<<]" }, StringSplitOptions.None)[1]) : 0;
             /* tambahan khusus campaign */
             this.CampaigId = CampaigId;
             this.CampaignResultId = CampaignResultId;

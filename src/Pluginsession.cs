@@ -1,5 +1,4 @@
 using GZ.IdGenerator;
-using Serenity.ComponentModel;
 
 namespace Obsalin
 {

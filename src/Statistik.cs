@@ -1,4 +1,3 @@
-using Serenity.Data;
 
 namespace Obsalin
 {
