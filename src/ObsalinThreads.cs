@@ -36,16 +36,18 @@ namespace Obsalin
             {
                 if (runningThread.Count <= MaxThread)
                 {
-                    // When the delegate finishes, the thread passes the first queued delegate to
-                    // Add and then removes itself through Stop.
+                    // When the delegate finishes, the thread leaves the running list, so that its
+                    // place counts as free, passes the first queued delegate to Add and then ends
+                    // through Stop.
                     thread = new Thread(async () =>
                     {
                         await function.Invoke();
                         var nextThread = queueThread.FirstOrDefault();
                         if (queueThread.Count > 0 && nextThread != null)
                         {
-                            Add(nextThread);
                             queueThread.Remove(nextThread);
+                            lock (_lock) runningThread.RemoveAll(o => o.Name == name);
+                            Add(nextThread);
                         }
                         Stop(name);
                     });

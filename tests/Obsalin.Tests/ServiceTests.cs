@@ -231,6 +231,11 @@ namespace Obsalin.Tests
             Assert.StartsWith("File/TemporaryUpload/", path);
             Assert.Equal("hello file", await new HttpClient().GetStringAsync(fx.Server.Url + path));
 
+            var media = await new MessageMediaShared().fromUrlShared(fx.Server.Url + path);
+            Assert.Equal(Path.GetFileName(path), media.filename);
+            Assert.Equal("text/plain", media.mimetype);
+            Assert.Equal(Convert.ToBase64String(File.ReadAllBytes(file)), media.data);
+
             var json = await helper.Base64ToMyObsalinFileAsync("Services/Obsalin/MyFile/Upload", "text/plain", Convert.ToBase64String(new byte[] { 65, 66 }), "ab.txt");
             var url = (string)JObject.Parse(json)["Url"];
             Assert.Equal("AB", await new HttpClient().GetStringAsync(url));
