@@ -35,7 +35,7 @@ namespace AIMLbot
         }
 
         private static string[] Words(string text) =>
-            Regex.Replace(text.ToUpperInvariant(), @"[^\w\s\*_]", " ").Split(new[] { ' ', '\t', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            Regex.Replace(text, @"[^\w\s\*_]", " ").Split(new[] { ' ', '\t', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
 
         public Result Chat(Request request)
         {
@@ -86,7 +86,7 @@ namespace AIMLbot
                 }
                 return false;
             }
-            return w < words.Length && pattern[p] == words[w] && Match(pattern, p + 1, words, w + 1, stars);
+            return w < words.Length && string.Equals(pattern[p], words[w], StringComparison.OrdinalIgnoreCase) && Match(pattern, p + 1, words, w + 1, stars);
         }
 
         private string Render(XElement element, List<string> stars, int depth)
@@ -100,7 +100,7 @@ namespace AIMLbot
                 {
                     case "star":
                         int index = (int?)child.Attribute("index") ?? 1;
-                        text += index <= stars.Count ? stars[index - 1].ToLowerInvariant() : "";
+                        text += index <= stars.Count ? stars[index - 1] : "";
                         break;
                     case "srai":
                         text += depth < 10 ? Respond(Render(child, stars, depth), depth + 1) : "";
