@@ -72,7 +72,6 @@ namespace Obsalin
 
     public class ObsalinUser
     {
-        public string Username { get; set; }
         public string Domain { get; set; }
         public string RDomain { get; set; }
         public DateTime TglCreated { get; set; }

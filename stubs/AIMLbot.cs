@@ -116,27 +116,16 @@ namespace AIMLbot
 
     public class User
     {
-        public string UserID { get; }
-        public Bot bot { get; }
-
-        public User(string UserID, Bot bot)
-        {
-            this.UserID = UserID;
-            this.bot = bot;
-        }
+        public User(string UserID, Bot bot) { }
     }
 
     public class Request
     {
         public string rawInput { get; }
-        public User user { get; }
-        public Bot bot { get; }
 
         public Request(string rawInput, User user, Bot bot)
         {
             this.rawInput = rawInput;
-            this.user = user;
-            this.bot = bot;
         }
     }
 

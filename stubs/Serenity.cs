@@ -6,7 +6,6 @@ namespace Serenity.Services
 {
     public class ServiceError
     {
-        public string Code { get; set; }
         public string Message { get; set; }
     }
 
