@@ -3,9 +3,8 @@ using System.Collections.Generic;
 
 namespace Obsalin
 {
-    public class SaveResponseV2 : ServiceResponse
+    public class SaveResponseV2 : SaveResponse
     {
-        public object EntityId { get; set; }
         public Dictionary<string, object> CustomData { get; set; }
     }
 
