@@ -525,7 +525,7 @@ namespace Obsalin
                 Step = 2;
                 Dictionary<string, object> dict = new Dictionary<string, object>();
                 if (!string.IsNullOrEmpty(Extractor))
-                    dict.Add("Extractor", Extractor);
+                    dict.Add("Tool", Extractor);
                 if (!string.IsNullOrEmpty(AccountId))
                     dict.Add("AccountId", AccountId);
 

@@ -161,6 +161,7 @@ namespace Obsalin.Tests
             Assert.False(session.IsError, session.ErrMsg);
             var sessions = await api.GetPluginSession(AccountId: "1");
             Assert.Equal(session.Data.Id, sessions.Data.Single().Id);
+            Assert.Equal(session.Data.Id, (await api.GetPluginSession(Extractor: "ME")).Data.Single().Id);
             Assert.Equal(404, (await api.GetPluginSession(AccountId: "42")).ErrCode);
         }
 
