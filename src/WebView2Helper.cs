@@ -227,12 +227,12 @@ namespace Obsalin
             HtmlElement[] el = null;
             try
             {
-                // A non-null result ends the wait, even an empty array. Only a failed lookup,
-                // which returns null, is retried.
+                // The wait ends when at least one element is found; a lookup that finds
+                // nothing, an empty array, or a failed one, null, is retried.
                 for (int i = 0; i < (timeInMs / 100); i++)//Wait Maks 30 second
                 {
                     el = await FindElementsSafe(frame, Query, IsUseXPath);
-                    if (el != null) break;
+                    if (el != null && el.Length > 0) break;
                     await Task.Delay(100);
                 }
             }
@@ -410,7 +410,7 @@ namespace Obsalin
             for (int i = 0; i < (timeInMs / 100); i++)//Wait Maks 30 second
             {
                 var el = await FindElementsSafe(ctx, Query, IsUseXPath);
-                if (el != null) return el;
+                if (el != null && el.Length > 0) return el;
                 await Task.Delay(100);
             }
             return null;
@@ -445,7 +445,7 @@ namespace Obsalin
                 for (int i = 0; i < (timeInMs / 100); i++)//Wait Maks 30 second
                 {
                     el = await FindElementsSafe(ctx, Query, IsUseXPath);
-                    if (el != null) return el;
+                    if (el != null && el.Length > 0) return el;
                     await Task.Delay(100);
                 }
             }

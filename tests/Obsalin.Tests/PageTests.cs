@@ -34,7 +34,7 @@ namespace Obsalin.Tests
             <ul><li class='item'>one</li><li class='item'>two</li></ul>
             <input name='q' aria-label='Search' />
             <div id='shown' visible='true'>shown</div><div id='hidden' visible='false'>hidden</div>
-            <script>setTimeout(() => { const p = document.createElement('p'); p.id = 'late'; p.textContent = ' late '; document.body.appendChild(p); }, 300);</script>
+            <script>setTimeout(() => { for (const id of ['late', 'late2']) { const p = document.createElement('p'); p.id = id; p.className = 'late'; p.textContent = ' late '; document.body.appendChild(p); } }, 300);</script>
             </body></html>";
 
         private readonly BrowserFixture fx;
@@ -76,7 +76,10 @@ namespace Obsalin.Tests
         [Fact]
         public async Task Waits_LateElementTimeOutAndVisible()
         {
+            Assert.Equal(2, (await (await Open()).WaitElementsSafe("p.late", false, 5000)).Length);
+            Assert.Equal(2, (await (await Open()).MainFrame.WaitElementsSafe("//p[@class='late']", true, 5000)).Length);
             var ctx = await Open();
+            Assert.Equal(2, (await ctx.WaitElements("p.late", false, 5000)).Length);
             Assert.Equal("late", await (await ctx.WaitElement("//p[@id='late']", true, 5000)).GetText());
             Assert.Equal("late", await ctx.WaitGetTextSafe("#late", false));
             Assert.NotNull(await ctx.MainFrame.WaitElementSafe("#late", false, 1000));
