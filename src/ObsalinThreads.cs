@@ -7,8 +7,8 @@ using System.Threading.Tasks;
 namespace Obsalin
 {
     /// <summary>
-    /// Runs async delegates on dedicated threads. A thread starts while runningThread.Count is at
-    /// most MaxThread; otherwise the delegate is queued.
+    /// Runs async delegates on dedicated threads. A thread starts while runningThread.Count is
+    /// below MaxThread; otherwise the delegate is queued.
     /// </summary>
     public class ObsalinThreads
     {
@@ -34,21 +34,24 @@ namespace Obsalin
             Thread thread;
             lock (_lock)
             {
-                if (runningThread.Count <= MaxThread)
+                if (runningThread.Count < MaxThread)
                 {
                     // When the delegate finishes, the thread leaves the running list, so that its
-                    // place counts as free, passes the first queued delegate to Add and then ends
-                    // through Stop.
+                    // place counts as free, and takes the first queued delegate off the queue, both
+                    // in one lock so that no two threads take the same one; it passes that delegate
+                    // to Add and then ends through Stop.
                     thread = new Thread(async () =>
                     {
                         await function.Invoke();
-                        var nextThread = queueThread.FirstOrDefault();
-                        if (queueThread.Count > 0 && nextThread != null)
+                        Func<Task> nextThread;
+                        lock (_lock)
                         {
-                            queueThread.Remove(nextThread);
-                            lock (_lock) runningThread.RemoveAll(o => o.Name == name);
-                            Add(nextThread);
+                            runningThread.RemoveAll(o => o.Name == name);
+                            nextThread = queueThread.FirstOrDefault();
+                            if (nextThread != null) queueThread.Remove(nextThread);
                         }
+                        if (nextThread != null)
+                            Add(nextThread);
                         Stop(name);
                     });
                     thread.Name = name;

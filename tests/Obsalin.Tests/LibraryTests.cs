@@ -19,20 +19,25 @@ namespace Obsalin.Tests
         [Fact]
         public void Threads_RunEveryDelegateAndQueueTheRest()
         {
-            var threads = new ObsalinThreads(1);
-            int done = 0, running = 0, most = 0;
-            for (int i = 0; i < 5; i++)
+            var threads = new ObsalinThreads(2);
+            var seen = new List<int>();
+            int running = 0, most = 0;
+            for (int i = 1; i <= 6; i++)
+            {
+                int number = i;
                 threads.Add(async () =>
                 {
                     int now = Interlocked.Increment(ref running);
-                    lock (threads) most = Math.Max(most, now);
-                    await Task.Delay(100);
+                    lock (seen) { most = Math.Max(most, now); seen.Add(number); }
+                    // The same delay for all, so that delegates finish together.
+                    await Task.Delay(400);
                     Interlocked.Decrement(ref running);
-                    Interlocked.Increment(ref done);
                 });
-            WaitFor(() => done == 5);
-            Assert.Equal(5, done);
-            // Up to MaxThread + 1 run at once; the others wait in the queue.
+            }
+            WaitFor(() => { lock (seen) return seen.Count >= 6; });
+            Thread.Sleep(500);
+            // Every delegate ran exactly once, at most MaxThread at once.
+            Assert.Equal(new[] { 1, 2, 3, 4, 5, 6 }, seen.OrderBy(n => n));
             Assert.Equal(2, most);
         }
 
