@@ -139,8 +139,9 @@ namespace Obsalin
 
         public void SetCfg()
         {
-            // Always appends a suffix, e.g. "Telegram" becomes "Telegram #1".
-            TxtName.Text = this.Account.Name + " #1";
+            // A new account (empty Id) gets a suffix, e.g. "Telegram" becomes "Telegram #1"; an
+            // existing account shows its own name.
+            TxtName.Text = string.IsNullOrEmpty(this.Account.Id) ? this.Account.Name + " #1" : this.Account.Name;
             TxtInfo.Text = this.Account.Info;
             ChkStatus.Checked = this.Account.Status;
 
@@ -173,10 +174,12 @@ namespace Obsalin
                 TxtChannel.Items.Add(new ComboboxItem(row.Kd, row.Nm));
             }
                 
-            // FindString is a case-insensitive prefix match and returns -1 when nothing matches,
-            // which leaves no item selected.
-            TxtChannel.SelectedIndex = TxtChannel.FindString(this.Account.Name);
-            TxtChannel.Text = this.Account.Name;
+            // An account that has a channel selects that channel; a new one, whose Name is a
+            // channel's name, selects by its name. FindString is a case-insensitive prefix match
+            // and returns -1 when nothing matches, which leaves no item selected.
+            var Nama = App.Channels.FirstOrDefault(x => x.Id == this.Account.Channel)?.Nm ?? this.Account.Name;
+            TxtChannel.SelectedIndex = TxtChannel.FindString(Nama);
+            TxtChannel.Text = Nama;
         }
 
         protected override bool CheckData()

@@ -166,7 +166,15 @@ namespace Obsalin.Tests
                 Assert.Equal("Edit Account", frm.Text);
                 Assert.Equal("s3cret", Get<UITextBox>(frm, "TxtBotPassword").Text);
                 Assert.Equal("main", Get<UITextBox>(frm, "TxtInfo").Text);
+                Assert.Equal("Telegram", Get<UIComboBox>(frm, "TxtChannel").Text);
+                Assert.Equal("Telegram #1", Get<UITextBox>(frm, "TxtName").Text);
+                Get<UITextBox>(frm, "TxtInfo").Text = "second";
+                Click(frm, "btnOK");
+                Assert.Equal(DialogResult.OK, frm.DialogResult);
             }
+            Assert.Equal("second", account.Info);
+            Assert.Equal("Telegram #1", account.Name);
+            Assert.Equal(1, account.Channel);
         }
 
         [Fact]
