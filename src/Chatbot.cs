@@ -84,13 +84,18 @@ namespace Obsalin
                         App.Debug("BotInit->Login : " + response.Content, "Debug");
                         Step = 4;
                         // The token is stored only on 200 with a completed transport. Otherwise
-                        // JwtToken keeps its previous value, which is empty on first init, yet
-                        // Output still reports success.
+                        // JwtToken keeps its previous value and the login failure is returned as
+                        // the error.
                         if (response.StatusCode == HttpStatusCode.OK && response.ResponseStatus == ResponseStatus.Completed)
                         {
                             var jsonResponse = JsonConvert.DeserializeObject<dynamic>(response.Content);
                             this.JwtToken = jsonResponse["payload"]["jwt"].ToString();
                             App.Debug("BotInit->Token : " + this.JwtToken, "Debug");
+                        }
+                        else
+                        {
+                            Hasil.Error($"BotInit step {Step} : {(int)response.StatusCode} {response.ErrorMessage ?? response.Content}");
+                            break;
                         }
                         Hasil.Output = "Init bot 'Botpress' successfully.";
                         break;
@@ -144,8 +149,8 @@ namespace Obsalin
                         {
                             // The replacements run on the raw JSON text before parsing, so they
                             // reach every string in the body, not only the message text. Channel 2
-                            // keeps "**" unchanged, and 1504 also turns double quotes into
-                            // apostrophes. Codes not listed leave psn empty.
+                            // keeps "**" unchanged, and 1504 also turns the double quotes inside
+                            // strings into apostrophes. Codes not listed keep the body as it is.
                             switch (AccountChannel)
                             {
                                 case 1:
@@ -158,12 +163,13 @@ namespace Obsalin
                                     psn = response.Content.Replace("<br>", "\n").Replace("<p>", "").Replace("`", "```").Replace("##", "").Replace("**", "*").Replace("∞", "");
                                     break;
                                 case 1504:
-                                    psn = response.Content.Replace("<br>", "\n").Replace("<p>", "").Replace("`", "```").Replace("##", "").Replace("**", "*").Replace("∞", "").Replace("\"", "'");
+                                    psn = response.Content.Replace("<br>", "\n").Replace("<p>", "").Replace("`", "```").Replace("##", "").Replace("**", "*").Replace("∞", "").Replace("\\\"", "'");
                                     break;
                                 case 1505:
                                     psn = response.Content.Replace("<br>", "\n").Replace("<p>", "").Replace("`", "```").Replace("##", "").Replace("**", "*").Replace("∞", "");
                                     break;
                                 default:
+                                    psn = response.Content;
                                     break;
                             }
                             App.Debug("BotProcess->Botpress : " + psn, "Debug");

@@ -82,7 +82,10 @@ namespace Obsalin.Tests
         [Fact]
         public async Task Botpress_WrongPasswordAndUnknownBotAreErrors()
         {
-            var bot = await Botpress("wrong");
+            var bot = new Chatbot(null, "Eva", "Botpress", fx.Endpoint, "sales", "bot@obsalin.local", "wrong");
+            var init = await bot.BotInit();
+            Assert.True(init.IsError);
+            Assert.Contains("Invalid email or password.", init.ErrMsg);
             var rs = await bot.BotProcess("hello");
             Assert.True(rs.IsError);
             Assert.Equal("Unauthorized: the token is missing or unknown.", rs.ErrMsg);
@@ -97,6 +100,10 @@ namespace Obsalin.Tests
         {
             var two = await (await Botpress(accountChannel: 2)).BotProcess("hello");
             Assert.Equal("**Hi** \nthere", two.Data[1].text);
+            var unlisted = await (await Botpress(accountChannel: 0)).BotProcess("hello");
+            Assert.Equal("**Hi** <br>there", unlisted.Data[1].text);
+            var quotes = await (await Botpress(accountChannel: 1504)).BotProcess("it's \"ok\"");
+            Assert.Equal("You said: it's 'ok'", quotes.Data.Last().text);
         }
     }
 }
