@@ -36,13 +36,20 @@ namespace Obsalin
             {
                 if (runningThread.Count < MaxThread)
                 {
-                    // When the delegate finishes, the thread leaves the running list, so that its
-                    // place counts as free, and takes the first queued delegate off the queue, both
-                    // in one lock so that no two threads take the same one; it passes that delegate
-                    // to Add and then ends through Stop.
+                    // When the delegate finishes, or fails and is logged, the thread leaves the
+                    // running list, so that its place counts as free, and takes the first queued
+                    // delegate off the queue, both in one lock so that no two threads take the same
+                    // one; it passes that delegate to Add and then ends through Stop.
                     thread = new Thread(async () =>
                     {
-                        await function.Invoke();
+                        try
+                        {
+                            await function.Invoke();
+                        }
+                        catch (Exception ex)
+                        {
+                            App.Debug($"ObsalinThreads {name} : {ex.Message}", "Error");
+                        }
                         Func<Task> nextThread;
                         lock (_lock)
                         {
@@ -89,11 +96,14 @@ namespace Obsalin
         }
 
         /// <summary>
-        /// Aborts every thread in runningThread, but leaves both lists as they are.
+        /// Aborts every thread in runningThread, under the lock, but leaves both lists as they are.
         /// </summary>
         public void Stop()
         {
-            runningThread.ForEach(o => o.Abort());
+            lock (_lock)
+            {
+                runningThread.ForEach(o => o.Abort());
+            }
         }
     }
 }

@@ -32,6 +32,8 @@ namespace Obsalin.Tests
                     // The same delay for all, so that delegates finish together.
                     await Task.Delay(400);
                     Interlocked.Decrement(ref running);
+                    // A failing delegate still frees its place for the queued ones.
+                    if (number <= 2) throw new InvalidOperationException("delegate " + number + " fails");
                 });
             }
             WaitFor(() => { lock (seen) return seen.Count >= 6; });
