@@ -164,13 +164,14 @@ namespace Obsalin
             {
                 // This matches the exact exception text, so any other wording of a decryption
                 // failure goes to the generic branch below. Clearing the stored password stops the
-                // next AutoLogin from trying the same value again. Hasil keeps IsError false here,
-                // whatever the form's outcome.
+                // next AutoLogin from trying the same value again. IsError is set unless the form
+                // logs in.
                 if (ex.Message == "Error occurred while decoding OAEP padding.")
                 {
                     App.Cfg.Password = null;
                     var frmLogin = new FrmLogin();
                     frmLogin.ShowDialog();
+                    if (!frmLogin.IsLogin) Hasil.Error($"AutoLogin step {Step} : Login manual failed.");
                 }
                 else
                 {
@@ -222,9 +223,10 @@ namespace Obsalin
                 {
                     Hasil.Data = response.Data?.Entities;
                     Step = 5;
-                    // A successful call that returns no rows is reported as error 404. IsError
-                    // alone cannot tell an empty list from a failure; ErrCode separates them.
-                    if (Hasil.Data.Count == 0)
+                    // A successful call that returns no rows, or no list, is reported as error
+                    // 404. IsError alone cannot tell an empty list from a failure; ErrCode
+                    // separates them.
+                    if (Hasil.Data == null || Hasil.Data.Count == 0)
                     {
                         Hasil.IsError = true;
                         Hasil.ErrCode = 404;
@@ -1156,8 +1158,10 @@ namespace Obsalin
 
                     // The result is uploadPath, a slash, then the server's TemporaryFile name. For
                     // example, "up" and "t1.png" give "up/t1.png". Any failure, including an empty
-                    // or unparsable response, leaves the empty string.
-                    strFileName = uploadPath + '/' + jsonResult.TemporaryFile;
+                    // or unparsable response or an error answer without TemporaryFile, leaves the
+                    // empty string.
+                    if (!string.IsNullOrEmpty(jsonResult?.TemporaryFile))
+                        strFileName = uploadPath + '/' + jsonResult.TemporaryFile;
 
                 }
             }
@@ -1281,7 +1285,7 @@ namespace Obsalin
         /// <summary>
         /// Copies the file into a "Serene" folder under the user's temp path, keeping the file
         /// name, and returns the copy's path. Files with the same name from different folders map
-        /// to the same target.
+        /// to the same target, which the newest copy replaces.
         /// </summary>
         public static string CreateTempFile(string filePath)
         {
@@ -1298,10 +1302,10 @@ namespace Obsalin
 
                 // create new (empty) directory "Serene"
                 System.IO.Directory.CreateDirectory(tempDirectory);
-                // File.Copy does not overwrite, so an existing target throws. The catch then still
-                // returns the computed path, which points at the file already there. A null source
-                // path throws in Path.Combine before strTempFile is set, so "" is returned.
-                System.IO.File.Copy(filePath, strTempFile); //error bila file tidak di save dr link
+                // File.Copy overwrites, so a file left there with the same name is replaced by
+                // this one. A null source path throws in Path.Combine before strTempFile is set,
+                // so "" is returned.
+                System.IO.File.Copy(filePath, strTempFile, true); //error bila file tidak di save dr link
                 // Assigning Attributes replaces all of them. Attributes carried over from the
                 // source, such as ReadOnly, are dropped and only Temporary remains.
                 new System.IO.FileInfo(strTempFile).Attributes = System.IO.FileAttributes.Temporary;

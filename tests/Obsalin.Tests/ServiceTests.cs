@@ -230,6 +230,7 @@ namespace Obsalin.Tests
             File.WriteAllText(file, "hello file");
             var path = helper.UploadFile("File/TemporaryUpload", file);
             Assert.StartsWith("File/TemporaryUpload/", path);
+            Assert.Equal("", helper.UploadFile("File/Nowhere", file));
             Assert.Equal("hello file", await new HttpClient().GetStringAsync(fx.Server.Url + path));
 
             var media = await new MessageMediaShared().fromUrlShared(fx.Server.Url + path);
