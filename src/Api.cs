@@ -118,9 +118,11 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                // In the list methods an exception is only logged. IsError is not set here, so the
-                // result is whatever Hasil held before the throw, often the fresh default.
-                App.Debug(string.Format("GetAccount step {0} : {1}", Step, ex.Message), "Error");
+                // In the list methods an exception also becomes an error result, so a failed
+                // call is never read as a successful, empty one.
+                Hasil.IsError = true;
+                Hasil.ErrMsg = string.Format("GetAccount step {0} : {1}", Step, ex.Message);
+                App.Debug(Hasil.ErrMsg, "Error");
             }
             return Hasil;
         }
@@ -151,7 +153,9 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                App.Debug(string.Format("GetAsset step {0} : {1}", Step, ex.Message), "Error");
+                Hasil.IsError = true;
+                Hasil.ErrMsg = string.Format("GetAsset step {0} : {1}", Step, ex.Message);
+                App.Debug(Hasil.ErrMsg, "Error");
             }
             return Hasil;
         }
@@ -187,7 +191,9 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                App.Debug(string.Format("GetExtractorCode step {0} : {1}", Step, ex.Message), "Error");
+                Hasil.IsError = true;
+                Hasil.ErrMsg = string.Format("GetExtractorCode step {0} : {1}", Step, ex.Message);
+                App.Debug(Hasil.ErrMsg, "Error");
             }
             return Hasil;
         }
@@ -227,7 +233,9 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                App.Debug(string.Format("GetCampaign step {0} : {1}", Step, ex.Message), "Error");
+                Hasil.IsError = true;
+                Hasil.ErrMsg = string.Format("GetCampaign step {0} : {1}", Step, ex.Message);
+                App.Debug(Hasil.ErrMsg, "Error");
             }
             return Hasil;
         }
@@ -266,7 +274,9 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                App.Debug(string.Format("GetCampaignResult step {0} : {1}", Step, ex.Message), "Error");
+                Hasil.IsError = true;
+                Hasil.ErrMsg = string.Format("GetCampaignResult step {0} : {1}", Step, ex.Message);
+                App.Debug(Hasil.ErrMsg, "Error");
             }
             return Hasil;
         }
@@ -307,7 +317,9 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                App.Debug(string.Format("GetChannel step {0} : {1}", Step, ex.Message), "Error");
+                Hasil.IsError = true;
+                Hasil.ErrMsg = string.Format("GetChannel step {0} : {1}", Step, ex.Message);
+                App.Debug(Hasil.ErrMsg, "Error");
             }
             return Hasil;
         }
@@ -338,7 +350,9 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                App.Debug(string.Format("GetChannelActive step {0} : {1}", Step, ex.Message), "Error");
+                Hasil.IsError = true;
+                Hasil.ErrMsg = string.Format("GetChannelActive step {0} : {1}", Step, ex.Message);
+                App.Debug(Hasil.ErrMsg, "Error");
             }
             return Hasil;
         }
@@ -368,7 +382,9 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                App.Debug(string.Format("GetDetailChannel step {0} : {1}", Step, ex.Message), "Error");
+                Hasil.IsError = true;
+                Hasil.ErrMsg = string.Format("GetDetailChannel step {0} : {1}", Step, ex.Message);
+                App.Debug(Hasil.ErrMsg, "Error");
             }
             return Hasil;
         }
@@ -406,7 +422,9 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                App.Debug(string.Format("GetContact step {0} : {1}", Step, ex.Message), "Error");
+                Hasil.IsError = true;
+                Hasil.ErrMsg = string.Format("GetContact step {0} : {1}", Step, ex.Message);
+                App.Debug(Hasil.ErrMsg, "Error");
             }
             return Hasil;
         }
@@ -437,7 +455,9 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                App.Debug(string.Format("GetList step {0} : {1}", Step, ex.Message), "Error");
+                Hasil.IsError = true;
+                Hasil.ErrMsg = string.Format("GetList step {0} : {1}", Step, ex.Message);
+                App.Debug(Hasil.ErrMsg, "Error");
             }
             return Hasil;
         }
@@ -469,7 +489,9 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                App.Debug(string.Format("GetListLink step {0} : {1}", Step, ex.Message), "Error");
+                Hasil.IsError = true;
+                Hasil.ErrMsg = string.Format("GetListLink step {0} : {1}", Step, ex.Message);
+                App.Debug(Hasil.ErrMsg, "Error");
             }
             return Hasil;
         }
@@ -502,7 +524,9 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                App.Debug(string.Format("GetPluginSetting step {0} : {1}", Step, ex.Message), "Error");
+                Hasil.IsError = true;
+                Hasil.ErrMsg = string.Format("GetPluginSetting step {0} : {1}", Step, ex.Message);
+                App.Debug(Hasil.ErrMsg, "Error");
             }
             return Hasil;
         }
@@ -547,7 +571,9 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                App.Debug(string.Format("GetPluginSession step {0} : {1}", Step, ex.Message), "Error");
+                Hasil.IsError = true;
+                Hasil.ErrMsg = string.Format("GetPluginSession step {0} : {1}", Step, ex.Message);
+                App.Debug(Hasil.ErrMsg, "Error");
             }
             return Hasil;
         }
@@ -580,7 +606,9 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                App.Debug(string.Format("GetTerjemah step {0} : {1}", Step, ex.Message), "Error");
+                Hasil.IsError = true;
+                Hasil.ErrMsg = string.Format("GetTerjemah step {0} : {1}", Step, ex.Message);
+                App.Debug(Hasil.ErrMsg, "Error");
             }
             return Hasil;
         }
@@ -617,7 +645,9 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                App.Debug(string.Format("GetTool step {0} : {1}", Step, ex.Message), "Error");
+                Hasil.IsError = true;
+                Hasil.ErrMsg = string.Format("GetTool step {0} : {1}", Step, ex.Message);
+                App.Debug(Hasil.ErrMsg, "Error");
             }
             return Hasil;
         }
@@ -656,7 +686,9 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                App.Debug(string.Format("GetStatistik step {0} : {1}", Step, ex.Message), "Error");
+                Hasil.IsError = true;
+                Hasil.ErrMsg = string.Format("GetStatistik step {0} : {1}", Step, ex.Message);
+                App.Debug(Hasil.ErrMsg, "Error");
             }
             return Hasil;
         }
@@ -1057,10 +1089,11 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                // Exceptions are only logged to the form, never set on Hasil, so the returned
-                // result can look successful. This log call itself also goes through the dynamic
-                // Frm.
-                Frm.AddLog(string.Format("ReportBroadcastCampaign step {0} : {1}", Step, ex.Message));
+                // Exceptions are set on Hasil as an error and logged to the form. This log call
+                // itself also goes through the dynamic Frm.
+                Hasil.IsError = true;
+                Hasil.ErrMsg = string.Format("ReportBroadcastCampaign step {0} : {1}", Step, ex.Message);
+                Frm.AddLog(Hasil.ErrMsg);
             }
 
             return Hasil;
