@@ -101,13 +101,15 @@ namespace Obsalin
 
         private void btnOK_Click(object sender, EventArgs e)
         {
+            // The base form's OK handler runs first and sets DialogResult.OK only when CheckData
+            // passes, so a refused OK leaves the caller's Account untouched.
+            if (DialogResult != DialogResult.OK) return;
             try
             {
                 this.Account.Name = TxtName.Text;
                 var Nama = TxtChannel.Text;
-                // The lookup is by display name (Nm). If no channel has that name, rowChannel is
-                // null and the next line throws into the catch below. Name has already been
-                // assigned by then, and the remaining fields are left unchanged.
+                // The lookup is by display name (Nm). CheckData has refused an empty channel, and
+                // the list holds only App.Channels' names, so a channel is found.
                 var rowChannel = App.Channels.Where(x => x.Nm == Nama)?.FirstOrDefault();
                 this.Account.Code = rowChannel.Kd;
                 this.Account.Channel = rowChannel.Id;
@@ -437,7 +439,7 @@ namespace Obsalin
             TxtInfo.Maximum = 100D;
             TxtInfo.MinimumSize = new Size(1, 16);
             TxtInfo.Name = "TxtInfo";
-            TxtInfo.PasswordChar = '*';
+            TxtInfo.PasswordChar = '\0';
             TxtInfo.RectColor = Color.FromArgb(0, 190, 172);
             TxtInfo.ScrollBarColor = Color.FromArgb(0, 190, 172);
             TxtInfo.ShowText = false;

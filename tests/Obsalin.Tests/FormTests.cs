@@ -147,6 +147,7 @@ namespace Obsalin.Tests
                 Assert.Equal(new[] { "Facebook", "Telegram", "WhatsApp" }, channel.Items.Cast<object>().Select(i => i.ToString()));
                 Assert.Equal("Telegram", channel.Text);
                 Assert.Equal("Telegram #1", Get<UITextBox>(frm, "TxtName").Text);
+                Assert.Equal('\0', Get<UITextBox>(frm, "TxtInfo").PasswordChar);
                 Get<UITextBox>(frm, "TxtInfo").Text = "main";
                 Get<UITextBox>(frm, "TxtBotPassword").Text = "s3cret";
                 Click(frm, "btnOK");
@@ -180,7 +181,8 @@ namespace Obsalin.Tests
         [Fact]
         public void FrmAccount_RefusesEmptyNameOrChannel_CreateApiWarns()
         {
-            using (var frm = new FrmAccount(new Account { Name = "Nothing" }))
+            var account = new Account { Name = "Nothing" };
+            using (var frm = new FrmAccount(account))
             {
                 frm.Show();
                 Assert.Equal(new[] { "Channel cannot be empty." }, Answering(() => Click(frm, "btnOK")));
@@ -188,6 +190,9 @@ namespace Obsalin.Tests
                 Get<UITextBox>(frm, "TxtName").Text = "";
                 Assert.Equal(new[] { "Name cannot be empty." }, Answering(() => Click(frm, "btnOK")));
                 Assert.True(frm.Visible);
+                // A refused OK writes nothing into the caller's account.
+                Assert.Equal("Nothing", account.Name);
+                Assert.Null(account.Code);
                 Get<UITabControl>(frm, "Tab1").SelectedIndex = 1;
                 Assert.Equal(new[] { "Create API for WhatsApp not available." }, Answering(() => Click(frm, "CmdCreateApi")));
             }
