@@ -8,6 +8,9 @@ namespace Obsalin
     /// </summary>
     public class Inbox
     {
+        // One generator for the class, so that its sequence keeps apart the ids made in the
+        // same millisecond.
+        static readonly IdGenerator idGenerator = new IdGenerator(0, 0, 0);
         public string Cmd { get; set; }
         public long Id { get; set; }
         public string FromId { get; set; }
@@ -19,8 +22,8 @@ namespace Obsalin
 
         public Inbox(string FromId, string FromName, string Message, string MessageType = "text")
         {
-            // A fresh IdGenerator built with arguments 0, 0, 0 supplies Id on every construction.
-            Id = new IdGenerator(0, 0, 0).NextId();
+            // The class's IdGenerator, built with arguments 0, 0, 0, supplies Id.
+            Id = idGenerator.NextId();
             this.FromId = FromId;
             this.From = FromName;
             this.Message = Message;

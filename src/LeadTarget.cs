@@ -4,6 +4,9 @@ namespace Obsalin
 {
     public class LeadTarget
     {
+        // One generator for the class, so that its sequence keeps apart the ids made in the
+        // same millisecond.
+        static readonly IdGenerator idGenerator = new IdGenerator();
         public LeadTarget()
         {
 
@@ -14,7 +17,7 @@ namespace Obsalin
         /// </summary>
         public LeadTarget(string extid, string name, string url, string tool, string search)
         {
-            Id = new IdGenerator().NextId();
+            Id = idGenerator.NextId();
             ExtId = extid;
             Name = name;
             Url = url;

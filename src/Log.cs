@@ -5,6 +5,9 @@ namespace Obsalin
 {
     public class Log
     {
+        // One generator for the class, so that its sequence keeps apart the ids made in the
+        // same millisecond.
+        static readonly IdGenerator idGenerator = new IdGenerator(0, 0, 0);
         public long Id { get; set; }
         public DateTime Timestamp { get; set; }
         public string Data { get; set; }
@@ -19,7 +22,7 @@ namespace Obsalin
         /// </summary>
         public Log(string data, string type = "Info")
         {
-            Id = new IdGenerator(0, 0, 0).NextId();
+            Id = idGenerator.NextId();
             Timestamp = DateTime.Now;
             Data = data;
             Type = type;
@@ -27,7 +30,7 @@ namespace Obsalin
 
         public Log(string data, string type = "Info", string idExt = "")
         {
-            Id = new IdGenerator(0, 0, 0).NextId();
+            Id = idGenerator.NextId();
             Timestamp = DateTime.Now;
             Data = data;
             Type = type;

@@ -4,6 +4,9 @@ namespace Obsalin
 {
     public class Pluginsession
     {
+        // One generator for the class, so that its sequence keeps apart the ids made in the
+        // same millisecond.
+        static readonly IdGenerator idGenerator = new IdGenerator();
         public Pluginsession() { }
         /// <summary>
         /// The parameter names match the property names, so this. is required. Without it, each
@@ -11,7 +14,7 @@ namespace Obsalin
         /// </summary>
         public Pluginsession(string Tool, long AccountId, object Data)
         {
-            Id = new IdGenerator().NextId();
+            Id = idGenerator.NextId();
             this.Tool = Tool;
             this.AccountId = AccountId;
             this.Data = Data;

@@ -4,13 +4,16 @@ namespace Obsalin
 {
     public class Pluginsetting
     {
+        // One generator for the class, so that its sequence keeps apart the ids made in the
+        // same millisecond.
+        static readonly IdGenerator idGenerator = new IdGenerator();
         public Pluginsetting() { }
         /// <summary>
         /// Each call generates a fresh Id. The parameterless constructor leaves Id at 0.
         /// </summary>
         public Pluginsetting(string kode, string kategori, string isi)
         {
-            Id = new IdGenerator().NextId();
+            Id = idGenerator.NextId();
             Kd = kode;
             Kt = kategori;
             Isi = isi;
