@@ -119,10 +119,9 @@ namespace Obsalin
         public string DisplayText { get; set; }
 
         /// <summary>
-        /// A long cannot keep a leading zero or plus sign, so such numbers lose those characters
-        /// here.
+        /// Text, so that a leading zero or plus sign is kept.
         /// </summary>
-        public long PhoneNumber { get; set; }
+        public string PhoneNumber { get; set; }
 
         public BtnActionCallBtn() { }
     }
