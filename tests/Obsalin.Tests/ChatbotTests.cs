@@ -15,9 +15,9 @@ namespace Obsalin.Tests
             this.fx = fx;
         }
 
-        private async Task<Chatbot> Botpress(string password = "bot123", int accountChannel = 1)
+        private async Task<Chatbot> Botpress(int accountChannel = 1)
         {
-            var bot = new Chatbot(null, "Eva", "Botpress", fx.Endpoint, "sales", "bot@obsalin.local", password, "", accountChannel);
+            var bot = new Chatbot(null, "Eva", "Botpress", fx.Endpoint, "sales", "bot@obsalin.local", "bot123", "", accountChannel);
             Assert.False((await bot.BotInit()).IsError);
             return bot;
         }
