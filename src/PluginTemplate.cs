@@ -10,7 +10,6 @@ namespace Obsalin
 
         public ControlTemplate(string name, List<string> dropDownMenuItemNames, UserControlWithCallBack pluginUserControl)
         {
-            UserControlContainer = new UserControlWithCallBack();
             UserControlContainer = pluginUserControl;
 
             ToolStripMenuItem item = new ToolStripMenuItem(name);
