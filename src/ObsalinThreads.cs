@@ -29,8 +29,7 @@ namespace Obsalin
         public string Add(Func<Task> function)
         {
             // The GUID makes each name unique, and Stop looks threads up by that name.
-            Guid guid = Guid.NewGuid();
-            string name = $"thread-{guid.ToString()}";
+            string name = $"thread-{Guid.NewGuid()}";
             Thread thread;
             lock (_lock)
             {
@@ -63,11 +62,7 @@ namespace Obsalin
                     });
                     thread.Name = name;
                     runningThread.Add(thread);
-                    var newThread = runningThread.First(o => o.Name == thread.Name);
-                    if (newThread != null)
-                    {
-                        newThread.Start();
-                    }
+                    thread.Start();
                 }
                 else
                 {
