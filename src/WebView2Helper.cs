@@ -353,7 +353,7 @@ namespace Obsalin
                 var el = await FindElementSafe(ctx, Query, IsUseXPath);
                 if (el is HtmlElement)
                 {
-                    var elDisplayed = await ((HtmlElement)el).GetAttributeAsync<string>("visible");
+                    var elDisplayed = await el.GetAttributeAsync<string>("visible");
                     if (elDisplayed == "true")
                     {
                         return el;
@@ -377,7 +377,7 @@ namespace Obsalin
                     el = await FindElementSafe(ctx, Query, IsUseXPath);
                     if (el is HtmlElement)
                     {
-                        var elDisplayed = await ((HtmlElement)el).GetAttributeAsync<string>("visible");
+                        var elDisplayed = await el.GetAttributeAsync<string>("visible");
                         if (elDisplayed == "true")
                         {
                             return el;
@@ -462,7 +462,7 @@ namespace Obsalin
             var el = await FindElementSafe(ctx, Query, IsUseXPath);
             if (el is HtmlElement)
             {
-                var elDisplayed = await ((HtmlElement)el).GetAttributeAsync<string>("visible");
+                var elDisplayed = await el.GetAttributeAsync<string>("visible");
                 if (elDisplayed == "true") return true;
             }
             return false;
@@ -478,7 +478,7 @@ namespace Obsalin
 
             if (el is HtmlElement)
             {
-                var attr = await ((HtmlElement)el).GetAttributeAsync<string>(Attribute);
+                var attr = await el.GetAttributeAsync<string>(Attribute);
                 if (attr == MatchValue) return true;
             }
             return false;
@@ -490,7 +490,7 @@ namespace Obsalin
             {
                 if (el is HtmlElement)
                 {
-                    string dt = await ((HtmlElement)el).GetTextContentAsync();
+                    string dt = await el.GetTextContentAsync();
                     // A null text content makes Trim throw; the catch then returns Default.
                     return dt.Trim();
                 }
@@ -505,7 +505,7 @@ namespace Obsalin
             {
                 if (el is Element)
                 {
-                    string dt = await ((Element)el).GetTextContentAsync();
+                    string dt = await el.GetTextContentAsync();
                     return dt.Trim();
                 }
             }
@@ -520,7 +520,7 @@ namespace Obsalin
                 var el = await FindElementSafe(ctx, Query, IsUseXPath);
                 if (el is HtmlElement)
                 {
-                    string dt = await ((HtmlElement)el).GetTextContentAsync();
+                    string dt = await el.GetTextContentAsync();
                     return dt.Trim();
                 }
             }
@@ -539,7 +539,7 @@ namespace Obsalin
                     var el = await FindElementSafe(ctx, Query, IsUseXPath);
                     if (el is HtmlElement)
                     {
-                        string dt = await ((HtmlElement)el).GetTextContentAsync();
+                        string dt = await el.GetTextContentAsync();
                         return dt.Trim();
                     }
                     await Task.Delay(100);
