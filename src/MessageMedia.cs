@@ -33,8 +33,7 @@ namespace Obsalin
                 // ".png" becomes "png" before the MIME lookup.
                 string ExtFile = Path.GetExtension(filePath).Replace(".", "");
                 Hasil.mimetype = MimeTypeMap.GetMimeType(ExtFile);
-                string data = FileFolderHelpers.GetBase64FromFile(filePath);
-                Hasil.data = data;
+                Hasil.data = FileFolderHelpers.GetBase64FromFile(filePath);
             }
             catch (Exception e)
             {
@@ -57,8 +56,7 @@ namespace Obsalin
                 Hasil.filename = Path.GetFileName(url);
                 string ExtFile = Path.GetExtension(url).Replace(".", "");
                 Hasil.mimetype = MimeTypeMap.GetMimeType(ExtFile);
-                string data = await FileFolderHelpers.GetBase64FromUrlAsync(url);
-                Hasil.data = data;
+                Hasil.data = await FileFolderHelpers.GetBase64FromUrlAsync(url);
             }
             catch (Exception ex)
             {

@@ -76,16 +76,14 @@ namespace Obsalin
         /// </summary>
         public int TotalBroadcast()
         {
-            int total = T1B + T2B + T3B + T4B + T5B + T6B + T7B + T8B + T9B + T10B + T11B + T12B + T13B + T14B + T15B + T16B + T17B + T18B + T19B + T20B + T21B + T22B + T23B + T24B + T25B + T26B + T27B + T28B + T29B + T30B + T31B;
-            return total;
+            return T1B + T2B + T3B + T4B + T5B + T6B + T7B + T8B + T9B + T10B + T11B + T12B + T13B + T14B + T15B + T16B + T17B + T18B + T19B + T20B + T21B + T22B + T23B + T24B + T25B + T26B + T27B + T28B + T29B + T30B + T31B;
         }
         /// <summary>
         /// Adds all 31 extract slots the same way. Example: T3E = 4 and T31E = 6 gives 10.
         /// </summary>
         public int TotalExtract()
         {
-            int total = T1E + T2E + T3E + T4E + T5E + T6E + T7E + T8E + T9E + T10E + T11E + T12E + T13E + T14E + T15E + T16E + T17E + T18E + T19E + T20E + T21E + T22E + T23E + T24E + T25E + T26E + T27E + T28E + T29E + T30E + T31E;
-            return total;
+            return T1E + T2E + T3E + T4E + T5E + T6E + T7E + T8E + T9E + T10E + T11E + T12E + T13E + T14E + T15E + T16E + T17E + T18E + T19E + T20E + T21E + T22E + T23E + T24E + T25E + T26E + T27E + T28E + T29E + T30E + T31E;
         }
     }
 }
