@@ -1247,7 +1247,7 @@ namespace Obsalin
                 if (!string.IsNullOrWhiteSpace(filePath))
                 {
                     int length = filePath.Length - 8;
-                    string strFileTemp = filePath.Substring(8, length).ToString();
+                    string strFileTemp = filePath.Substring(8, length);
 
                     return strFileTemp;
                 }
@@ -1270,7 +1270,7 @@ namespace Obsalin
                 if (!string.IsNullOrWhiteSpace(filePath))
                 {
                     int length = filePath.Length - 8;
-                    string strFileTemp = filePath.Substring(8, length).ToString();
+                    string strFileTemp = filePath.Substring(8, length);
 
                     return strFileTemp;
                 }

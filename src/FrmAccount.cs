@@ -110,7 +110,7 @@ namespace Obsalin
                 var Nama = TxtChannel.Text;
                 // The lookup is by display name (Nm). CheckData has refused an empty channel, and
                 // the list holds only App.Channels' names, so a channel is found.
-                var rowChannel = App.Channels.Where(x => x.Nm == Nama)?.FirstOrDefault();
+                var rowChannel = App.Channels.FirstOrDefault(x => x.Nm == Nama);
                 this.Account.Code = rowChannel.Kd;
                 this.Account.Channel = rowChannel.Id;
                 this.Account.Symbol = rowChannel.Sym;

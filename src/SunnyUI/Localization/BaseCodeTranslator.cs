@@ -136,7 +136,7 @@ namespace SunnyUI.Localization
             {
                 var properties = AttributeEx.GetNeedProperties(Current.GetType());
 
-                foreach (System.Reflection.PropertyInfo p in properties)
+                foreach (PropertyInfo p in properties)
                 {
                     object value = p.GetValue(Current, null);
                     Type type = p.PropertyType;
